@@ -1,0 +1,6 @@
+public static class host
+{
+    static void Main()
+    {
+    }
+}
