@@ -92,16 +92,21 @@ namespace UnityEngine
             sceneToLoad = name;
         }
 
-        public static void Step()
+        // Start, once, on every script not yet started: objects made in a frame are started at
+        // its end, before any input reaches them, and the host calls it after building a scene.
+        public static void StartPending()
         {
-            List<MonoBehaviour> behaviours = objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
-            foreach (MonoBehaviour b in behaviours.Where(b => b.enabled && !b.started))
+            foreach (MonoBehaviour b in objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(b => b.enabled && !b.started).ToList())
             {
                 b.started = true;
                 Call(b, "Start");
             }
+        }
+
+        public static void Step()
+        {
             Triggers();
-            foreach (MonoBehaviour b in behaviours.Where(b => b.enabled && b.started))
+            foreach (MonoBehaviour b in objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(b => b.enabled && b.started).ToList())
             {
                 Call(b, "Update");
             }
@@ -131,6 +136,7 @@ namespace UnityEngine
                 }
                 sceneLoader?.Invoke(name);
             }
+            StartPending();
             Input.EndFrame();
         }
 
