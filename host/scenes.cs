@@ -130,14 +130,18 @@ public static class scenes
 
         GameObject avatar = prefab("bullet_avatar", 0, 0, 0);
         avatar.tag = "Tag_avatar";
+        avatar.AddComponent<bullet_avatar>().bullet_normal_obj = normal;
+        GameObject explosion = prefab("bullet_explosion", 0, 0, 0);
+        explosion.AddComponent<bullet_explosion>().shockWave_obj = shockWave;
+        GameObject line = prefab("bullet_line", 0, 0, 0);
+        line.AddComponent<bullet_line>().laser_obj = laser;
 
         // the base and its labels
         GameObject player = obj("player", 0, -460, null);
         player_control control = player.AddComponent<player_control>();
         control.bullet_normal_obj = normal;
-        control.bullet_explosion_obj = prefab("bullet_explosion", 0, 0, 0);
-        control.bullet_line_obj = prefab("bullet_line", 0, 0, 0);
-        control.bullet_line_obj.AddComponent<bullet_line>();
+        control.bullet_explosion_obj = explosion;
+        control.bullet_line_obj = line;
         control.bullet_remain_obj = remain;
         control.bullet_avatar_obj = avatar;
         obj("player_left", -80, 0, player);
