@@ -12,7 +12,6 @@ public static class host
 
     static void Main()
     {
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         start();
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -27,6 +26,7 @@ public static class host
     // objects, then scene_title.
     public static void start()
     {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Engine.Reset();
         Kii.Reset();
         Engine.sceneLoader = load;

@@ -15,8 +15,8 @@ namespace UnityEngine
         private static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         private static string sceneToLoad;
 
-        public static int frameCount { get; private set; }
-        public static float time => frameCount / 60f;
+        private static int frameCount;
+        internal static float time => frameCount / 60f;
 
         // Called at the end of the frame that asked for a scene, to build it.
         public static Action<string> sceneLoader;
