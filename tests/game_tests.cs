@@ -155,9 +155,7 @@ public class game_tests : play
     [Fact]
     public void at_zero_durability_the_board_shows_score_and_top_three_the_cloud_keeps_it_and_restart_reloads()
     {
-        PlayerPrefs.SetInt("HighScore1", 300);
-        PlayerPrefs.SetInt("HighScore2", 200);
-        PlayerPrefs.SetInt("HighScore3", 100);
+        localTopThree(300, 200, 100);
         PlayerPrefs.SetInt("scorePoint", 250);
         toGame();
         run("click load", "click playing");

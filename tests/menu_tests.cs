@@ -17,9 +17,7 @@ public class menu_tests : play
     [Fact]
     public void save_data_clear_keeps_the_local_high_scores_and_ranking_clear_zeroes_them()
     {
-        PlayerPrefs.SetInt("HighScore1", 300);
-        PlayerPrefs.SetInt("HighScore2", 200);
-        PlayerPrefs.SetInt("HighScore3", 100);
+        localTopThree(300, 200, 100);
         PlayerPrefs.SetInt("waveLv", 4);
         run("click option", "wait 300", "click saveDataClear");
         Assert.Equal(-1, PlayerPrefs.GetInt("waveLv", -1));

@@ -51,6 +51,14 @@ public abstract class play : IDisposable
 
     protected static void toGame() => run("click start", "wait 300");
 
+    // The local high scores a finished game leaves.
+    protected static void localTopThree(int first, int second, int third)
+    {
+        PlayerPrefs.SetInt("HighScore1", first);
+        PlayerPrefs.SetInt("HighScore2", second);
+        PlayerPrefs.SetInt("HighScore3", third);
+    }
+
     // BP as kills would bring it.
     protected static void earn(int bp) => get<bp_Manager>("BPManager").addBP(bp);
 }
