@@ -61,7 +61,7 @@ public class enemy : MonoBehaviour {
         }
 
 		//相手が到達した時
-		if (transform.position.y < -600){    //一定座標を超えるまで、このオブジェクトは動き続ける
+		else if (transform.position.y < -600){    //一定座標を超えるまで、このオブジェクトは動き続ける
             Instantiate(effect_obj_breaking, transform.position, Quaternion.identity); //エフェクトを出す
             seAudioControl.sePlay(Random.Range(8,10));//敗北音生成
             // Reaching the bottom costs the player dropPower HP. The live count is then lowered so

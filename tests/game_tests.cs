@@ -42,7 +42,7 @@ public class game_tests : play
     }
 
     [Fact]
-    public void enemies_fall_and_spin_and_one_reaching_the_bottom_breaks_the_base()
+    public void enemies_fall_and_spin_one_killed_at_the_bottom_counts_as_a_kill_and_one_reaching_it_breaks_the_base()
     {
         toGame();
         run("click playing");
@@ -53,7 +53,12 @@ public class game_tests : play
         run("wait 10");
         Assert.Equal(y - 10, enemy.position.y, 3);
         Assert.NotEqual(turn, enemy.rotation);
-        Assert.True(until(() => text("durabilityLabel") == "0", 1300));
+        enemy.position = new Vector3(enemy.position.x, -599.5f, 0);
+        enemy.GetComponent<enemy>().enemyHP_sub(100);
+        run("wait 2");
+        Assert.Equal("1000", text("durabilityLabel"));
+        Assert.Equal("1", text("BPManager"));
+        Assert.True(until(() => text("durabilityLabel") == "0", 1500));
         Assert.True(get<player_control>("player").gameOverFlag);
     }
 
