@@ -67,9 +67,9 @@ public class KiiManager_main : MonoBehaviour {
 			}
 			//データがありました
 			//記録されたScourと比較
+			// With no record yet, any score is higher than the one held.
+			myHighScore = 0;
 			foreach (KiiObject obj in result) {
-				// If the query returns no records, myHighScore keeps whatever value it held
-				// before.
 				myHighScore = obj.GetInt ("HIGH_SCORE");
 			}
 
@@ -80,6 +80,12 @@ public class KiiManager_main : MonoBehaviour {
 					if (e1 != null) {
 						//ネットワークエラー、オフライン状態、データがありませんでした
 						return;
+					}
+					// A name whose first record was never saved (say, offline at sign-up) gets one here.
+					if (result2.Count == 0) {
+						KiiObject newObj = appBucket.NewKiiObject ();
+						newObj ["CHARACTER_NAME"] = userId;
+						result2.Add (newObj);
 					}
 					//データを更新します（ハイスコア、wave数）
 					foreach (KiiObject obj in result2) {

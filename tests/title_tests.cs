@@ -52,6 +52,9 @@ public class title_tests : play
         KiiManager_main cloud = get<KiiManager_main>("KiiInitialize");
         cloud.LoadHighScoreData();
         Assert.Equal(70, typeof(KiiManager_main).GetField("myHighScore", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(cloud));
+        cloud.setUserID("bob");     // as a sign-up leaves it when the record's save fails
+        cloud.SaveHighScoreData(40, 1);
+        Assert.Equal(40, records("bob").Single().GetInt("HIGH_SCORE"));
         run("click option", "wait 300", "click back", "wait 300");
         Assert.Equal("user:alice", text("Label_user"));
     }
