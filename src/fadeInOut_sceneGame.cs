@@ -26,6 +26,7 @@ public class fadeInOut_sceneGame : MonoBehaviour {
     //シーン変更処理
     public void setScene(string sceneName)
     {
+        this.flag_fadeIn = false;
         this.flag_fadeOut = true;
         this.fadeCount = 0;
         this.scene_name = sceneName;

@@ -216,6 +216,7 @@ public class player_control : MonoBehaviour {
 		}
 		//爆撃弾に関するカウントのリセット
 		this.addExplosionBulletFlag = false;
+		this.addExplosionBullet = 0;
 		this.addaddExplosionBulletCount = 1;
 
 		//レストアメソッド
