@@ -407,7 +407,7 @@ public class bullet_status_Manager : MonoBehaviour {
             // Integer division means player power stays at 1 until power_lv reaches 100, then
             // becomes 2, and steps up by one every further 100 levels. It is a multiplier on every
             // weapon's damage.
-            player_state.power = 1 + (int)(player_state.power_lv / 100);
+            player_state.power = 1 + player_state.power_lv / 100;
             // The multiply and round run after the purchase, so the label shows the cost of the
             // next level.
             needBP_player[0] *= 1.1f;

@@ -30,9 +30,9 @@ public class laser_play : MonoBehaviour {
 
 		// Seconds become frames at 60 per second. For example, 10 s gives 600 frames, so alpha
 		// drops by 1/600 each frame.
-		this.fadeTime *= (float)60;
+		this.fadeTime *= 60;
 
-		this.fadeRate = (float)1;
+		this.fadeRate = 1;
 		this.defValue = this.fadeRate / this.fadeTime;
 
 		this.GetComponent<LineRenderer> ().startWidth = 10f;
@@ -69,7 +69,7 @@ public class laser_play : MonoBehaviour {
 
 		// Once fully faded, report code 5 so the player's line-shot count is released before the
 		// beam is destroyed.
-		if (this.fadeRate <= (float)0) {
+		if (this.fadeRate <= 0) {
 			GameObject.Find ("player").GetComponent<player_control> ().shootingBulletsCountUp (5);//5: laser
 			Destroy (this.gameObject);
 		}

@@ -98,7 +98,7 @@ public class player_control : MonoBehaviour {
 	public void set_Player_state_dur(double dur){
 		this.durability = dur;
 		// Floored, so with a durability of 1055 auto repair is 105.
-		this.autoRepair = Mathf.Floor ((float)durability / (float)10);
+		this.autoRepair = Mathf.Floor ((float)durability / 10);
 	}
 	
 	public void set_Player_state_rep(double rep){
@@ -150,7 +150,7 @@ public class player_control : MonoBehaviour {
 				this.durability_now = this.durability;
 			}
 			this.durabilityLabel_obj.GetComponent<Text> ().text = this.durability_now.ToString ();
-			GameObject.Find ("BPManager").GetComponent<bp_Manager> ().subBP ((float)10);
+			GameObject.Find ("BPManager").GetComponent<bp_Manager> ().subBP (10);
 		}
 	}
 	
@@ -205,10 +205,10 @@ public class player_control : MonoBehaviour {
 
 	//ロードメソッド
 	public void load_player_control(){
-		this.durability = (double)PlayerPrefs.GetInt ("durability", (int)this.durability);
-		this.repair     = (double)PlayerPrefs.GetInt ("repair", (int)this.repair);
-		this.autoRepair = (double)PlayerPrefs.GetInt ("autoRepair", (int)this.autoRepair);
-		this.durability_now = (double)PlayerPrefs.GetInt ("durability_now", (int)this.durability_now);
+		this.durability = PlayerPrefs.GetInt ("durability", (int)this.durability);
+		this.repair     = PlayerPrefs.GetInt ("repair", (int)this.repair);
+		this.autoRepair = PlayerPrefs.GetInt ("autoRepair", (int)this.autoRepair);
+		this.durability_now = PlayerPrefs.GetInt ("durability_now", (int)this.durability_now);
 
 		//シューティングバレットカウントのリセット
 		for (int i = 0; i < 5; i++) {
@@ -344,10 +344,10 @@ public class player_control : MonoBehaviour {
 			}
 
 			bulletTypeLabel_obj.GetComponent<Text> ().text = bulletTypeLabelText;
-			this.bulletTypeLabel_obj.GetComponent<Text> ().color = (Color)this.bulletTypeLabelColor [this.bulletType];
+			this.bulletTypeLabel_obj.GetComponent<Text> ().color = this.bulletTypeLabelColor [this.bulletType];
 
 			bulletTypeLabel_topCount_obj.GetComponent<Text> ().text = this.bulletTypeLabelText_topCount;
-			this.bulletTypeLabel_topCount_obj.GetComponent<Text> ().color = (Color)this.bulletTypeLabelColor [this.bulletType];
+			this.bulletTypeLabel_topCount_obj.GetComponent<Text> ().color = this.bulletTypeLabelColor [this.bulletType];
 
 			// Limits fire to one shot every waitTimeValue frames, 10 by default.
 			if (this.waitTime > 0) {
