@@ -79,7 +79,7 @@ public class laser_play : MonoBehaviour {
 
 		// Matched by instance name, so only objects still named "enemy(Clone)" are hit.
 		if (other.name == "enemy(Clone)") {
-			GameObject enemy = Instantiate (
+			Instantiate (
 				this.effect_obj_break_little, 
 				other.transform.position, 
 				Quaternion.identity);
