@@ -5,26 +5,26 @@ public class shockWave_play : MonoBehaviour {
 	GameObject bullet_state;
 	audioControl seAudioControl;
 	private double power=10f;
-	private Vector3 remain_spd = new Vector3(0.15f,0.15f,0.15f);
-	private Vector3 remain_pos = new Vector3(0,0,0);
+	private Vector3 scale_spd = new Vector3(0.15f,0.15f,0.15f);
+	private Vector3 scale = new Vector3(0,0,0);
 	private float fadeRate;
 	
 	// Use this for initialization
 	void Start () {
 		bullet_state = GameObject.Find("bullet_status");
 		bullet_state.GetComponent<bullet_status_Manager>().set_bullet_explosion_power(ref power);
-		transform.localScale=remain_pos;
+		transform.localScale=scale;
 		fadeRate=1.0f;
 		seAudioControl = GameObject.Find ("audioManager").GetComponent<audioControl>();
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		remain_pos+=remain_spd;
-		transform.localScale=remain_pos;
+		scale+=scale_spd;
+		transform.localScale=scale;
 		fadeRate-=0.05f;
 		gameObject.GetComponent<SpriteRenderer>().color = new Color(41.0f/255.0f,0,0,fadeRate);
-		if(remain_pos.x>2){
+		if(scale.x>2){
 			Destroy(gameObject);
 		}
 	}
